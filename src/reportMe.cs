@@ -97,8 +97,8 @@ public class reportMe : MonoBehaviour {
 	void calcRotation() {
 		
 		
-		// Euler angles come back in the range 0 to 360, so a tilt of -5 reads as 355 and fails
-		// every check against 0 here.
+		// Euler angles come back in the range 0 to 360, so a tilt of -5 reads as 355;
+		// checkBetweenTen reads it as -5.
 		float x = transform.rotation.eulerAngles.x;
 		float y = transform.rotation.eulerAngles.y;
 		float z = transform.rotation.eulerAngles.z;
@@ -139,7 +139,8 @@ public class reportMe : MonoBehaviour {
 	private bool checkBetweenTen(float toCheck, float citeria){
 		
 		// Both bounds are exclusive, so with criteria 90 the window is 80 to 100 and exactly 80 or
-		// 100 fails.
+		// 100 fails. An angle above 350 counts as below 0, so 355 is near 0.
+		if (toCheck > 350) toCheck -= 360;
 		if (toCheck > citeria - 10 &&  toCheck < citeria + 10 ) {
 			return true;
 		}
