@@ -96,6 +96,10 @@ public class rotateMe : MonoBehaviour {
 			// fireRate spaces keyboard jumps at least 0.5 seconds apart; the on-screen button has
 			// no such delay.
 			nextFire = Time.time + fireRate;
+			if (!gameStarted) {
+				buttonPressTime = Time.time;
+				gameStarted = true;
+			}
 		
 
 			
@@ -187,8 +191,8 @@ public class rotateMe : MonoBehaviour {
 		labelStyle.fontSize = 50;
 		labelStyle.normal.textColor = Color.white;
 
-		// Pads single digit seconds with a zero, for example 1:07, but not after a win.
-		if (secPassed < 10 && !reportMe.isWinning ) {
+		// Pads single digit seconds with a zero, for example 1:07.
+		if (secPassed < 10) {
 		
 			GUI.Label (new Rect (10, 10, 600, 100), "Elapsed time: " + minPassed + ":0" + secPassed, labelStyle);
 		} else {
@@ -199,7 +203,7 @@ public class rotateMe : MonoBehaviour {
 		secPlayedRecord =  PlayerPrefs.GetInt("secPlayedRecord");
 		minPlayedRecord =  PlayerPrefs.GetInt("minPlayedRecord");
 
-		if (secPlayedRecord < 10 && !reportMe.isWinning) {
+		if (secPlayedRecord < 10) {
 			
 			GUI.Label (new Rect (560, 10, 500, 100), "Record: " + minPlayedRecord + ":0" + secPlayedRecord, labelStyle);
 		} else {

@@ -82,7 +82,7 @@ public class GameTests {
 	}
 
 	[Fact]
-	public void JumpButtonStartsTheClockBesideTheRecord () {
+	public void JumpButtonOrKeyStartsTheClockBesideTheRecord () {
 		PlayerPrefs.SetInt ("secPlayedRecord", 5);
 		PlayerPrefs.SetInt ("minPlayedRecord", 2);
 		string shown = Run ("click Jump");
@@ -91,6 +91,7 @@ public class GameTests {
 		Assert.True (scene.Find ("shark").collider.enabled);
 		Assert.Contains ("Elapsed time: 1:00", Run ("wait 60"));
 		Assert.Contains ("Elapsed time: 1:07", Run ("wait 7"));
+		Assert.Contains ("Elapsed time: 0:07", Run ("click Reload", "key Jump", "wait 7"));
 	}
 
 	[Fact]
