@@ -21,15 +21,15 @@ public class rockme : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		rockTheBooat ();
+		rockTheBoat ();
 	}
 
-	void rockTheBooat1(){
+	void rockTheBoat1(){
 		
 		transform.Rotate (Vector3.right * speed); 	
 	}
 
-	void rockTheBooat(){
+	void rockTheBoat(){
 
 		// A new random speed each frame makes the rocking uneven; speed is the upper bound of the
 		// range.
