@@ -136,12 +136,12 @@ public class reportMe : MonoBehaviour {
 		
 	}
 
-	private bool checkBetweenTen(float toCheck, float citeria){
+	private bool checkBetweenTen(float toCheck, float criteria){
 		
 		// Both bounds are exclusive, so with criteria 90 the window is 80 to 100 and exactly 80 or
 		// 100 fails. An angle above 350 counts as below 0, so 355 is near 0.
 		if (toCheck > 350) toCheck -= 360;
-		if (toCheck > citeria - 10 &&  toCheck < citeria + 10 ) {
+		if (toCheck > criteria - 10 &&  toCheck < criteria + 10 ) {
 			return true;
 		}
 			
@@ -174,7 +174,7 @@ public class reportMe : MonoBehaviour {
 
 				GUI.Label (new Rect (Screen.width/2 - 300, 200, 700, 200), "WINNER NEW RECORD!", style);
 				// gameStarted gates the sound so it plays once, since OnGUI runs several times per
-				// frame and line 240 clears the flag right after.
+				// frame and the line after this if-else clears the flag.
 				if (rotateMe.gameStarted)
 					audio.PlayOneShot (winRecordSound);
 
