@@ -52,7 +52,6 @@ public class rotateMe : MonoBehaviour {
 
 
 
-		rotateMe rotme = gameObject.GetComponent<rotateMe>();     
 	
 
 
